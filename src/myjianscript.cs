@@ -51,16 +51,16 @@ public class myjianscript : MonoBehaviour {
 			// Destroy is deferred to frame end, so poison and paralysis below still apply on the
 			// last hit.
 			hittimes--;
-			other.gameObject.GetComponent<bodyscript>().getdamage(dmg, isexp);
+			other.gameObject.GetComponent<emyscript>().getdamage(dmg, isexp);
 			if(hittimes<=0){
 				Destroy(gameObject);
 			}
 			if(ondu){
 				// Poison per tick is a fraction of arrow damage, e.g. 10 damage at 0.3 gives 3.
-				other.gameObject.GetComponent<bodyscript>().zhongdu(Mathf.RoundToInt(dmg*dushang));
+				other.gameObject.GetComponent<emyscript>().zhongdu(Mathf.RoundToInt(dmg*dushang));
 			}
 			if(ismabi){
-				other.gameObject.GetComponent<bodyscript>().mabi(mabijs);
+				other.gameObject.GetComponent<emyscript>().mabi(mabijs);
 			}
 		}
 	}
