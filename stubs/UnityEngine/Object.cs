@@ -61,6 +61,11 @@ namespace UnityEngine {
 			foreach (Component c in comps) if (c is T t && !c.destroyed) return t;
 			return default(T);
 		}
+		public T[] GetComponents<T>() {
+			List<T> l = new List<T>();
+			foreach (Component c in comps) if (c is T t && !c.destroyed) l.Add(t);
+			return l.ToArray();
+		}
 		public T AddComponent<T>() where T : Component, new() {
 			T c = new T();
 			c.gameObject = this;
