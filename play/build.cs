@@ -119,3 +119,13 @@ class animevent : MonoBehaviour {
 		}
 	}
 }
+
+// A scene button with no script of its own (the LAN lobby's): a release on it calls the scene's
+// controller clickbutton(its name), as the scene's button would.
+class namebutton : MonoBehaviour {
+	public MonoBehaviour target;
+
+	void OnMouseUp() {
+		target.SendMessage("clickbutton", name);
+	}
+}
