@@ -36,6 +36,7 @@ public class mapcontroler : MonoBehaviour {
 		upgrade.SetActive(true);
 	}
 	public void closeupgrade(){
+		upgrade.SetActive(false);
 	}
 	public void lvstart(int n){
 		if(iscover){
