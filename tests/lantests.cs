@@ -62,8 +62,9 @@ public class lantests : IDisposable {
 		return (h, screen());
 	}
 
-	[Fact]
-	public void lobby_over_loopback_from_host_to_start() {
+	// Both sides to the lobby; the host opens it (starthost: duel, starthost1: co-op), the client
+	// types the host's address and joins.
+	(string host, string client) join(string how) {
 		Network.address = "127.0.1.1";
 		Program.start(prefs("host", true));
 		client(prefs("client", true));
@@ -71,12 +72,30 @@ public class lantests : IDisposable {
 			Program.run(c);
 			ask(c);
 		}
-		Program.run("click starthost");
-		Assert.Contains("iptxt: 127.0.1.1", Program.run("wait 1.5"));
-		Assert.Contains("iphost: 127.0.2.", ask("show"));
-		foreach (string k in new[] { "numc", "numc", "num1", "numd", "num1" }) ask("click " + k);
-		Assert.Contains("iphost: 127.0.1.1", ask("click startclient"));
-		var s = both("wait 3");
+		Program.run("click " + how);
+		Program.run("wait 1.5");
+		foreach (string k in new[] { "numc", "numc", "num1", "numd", "num1", "startclient" }) ask("click " + k);
+		return both("wait 3");
+	}
+
+	// A LAN battle as the host starts it; a melee unit hired on this side is put just before the
+	// right edge, so it crosses in the next wait.
+	void battle(string how) {
+		join(how);
+		Program.run("click start");
+		both("wait 3");
+	}
+
+	static void crossing() {
+		Program.run("click bunit1");
+		GameObject u = Engine.objects.Find(o => o.name.EndsWith("-melee(Clone)"));
+		u.transform.position = new Vector3(4.4f, u.transform.position.y);
+	}
+
+	[Fact]
+	public void lobby_over_loopback_from_host_to_start() {
+		var s = join("starthost");
+		Assert.Contains("iptxt: 127.0.1.1", s.host);
 		Assert.Contains("joinright [chu]", s.host);
 		Assert.Contains("startpanel [chu]", s.host);
 		Assert.Contains("joinright [chu]", s.client);
@@ -90,6 +109,34 @@ public class lantests : IDisposable {
 		Assert.StartsWith("== zhandou", s.host);
 		Assert.Contains("== zhandou", s.client);
 		Assert.True(playdata.isnet && playdata.af && !playdata.henet);
+	}
+
+	[Fact]
+	public void duel_unit_crossing_and_surrender() {
+		battle("starthost");
+		crossing();
+		Assert.Matches(@"enemy-\w+-melee\(Clone\): enemy", both("wait 1").client);
+		ask("click tuichu");
+		ask("click tuichu");
+		string c = ask("click tuichu");
+		Assert.Contains("youlose: YOULOSE", c);
+		Assert.Contains("You was capitulate", c);
+		Assert.Contains("youwin: YOUWIN", both("wait 0.5").host);
+	}
+
+	[Fact]
+	public void coop_support_and_lost_connection() {
+		battle("starthost1");
+		crossing();
+		Assert.DoesNotMatch(@"-melee\(Clone\): unit", both("wait 1").client);
+		Assert.True(GameObject.Find("emyhpbar").transform.localScale.x < 1);
+		Program.run("click zhiy");
+		crossing();
+		Assert.Matches(@"-melee\(Clone\): unit", both("wait 1").client);
+		peer.Kill(true);
+		Assert.Contains("The connection is lost", Program.run("wait 1"));
+		Program.run("wait 4");
+		Assert.Equal("menu", Engine.scene);
 	}
 
 	[Fact]

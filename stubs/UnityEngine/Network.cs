@@ -59,8 +59,13 @@ namespace UnityEngine {
 								l.start(c);
 								ok = l.r.ReadLine() == incomingPassword;
 							} catch (Exception e) when (e is IOException || e is SocketException) { }
-							lock (links) if (ok = ok && listener == ls && links.Count < connections) links.Add(l);
-							if (ok) l.send("ok");
+							lock (links) {
+								ok = ok && listener == ls && links.Count < connections;
+								if (ok) {
+									l.send("ok");
+									links.Add(l);
+								}
+							}
 							l.read(ok);
 						});
 					}
