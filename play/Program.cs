@@ -1,6 +1,7 @@
 // play: the host's part, the start of the game. It loads the scenes by name (the scenes' builders
 // are the public methods of `scenes`), runs the engine's frame loop and reads typed commands:
-// click NAME, click NAME X Y, key escape, wait SECONDS, show, quit. After each it prints the screen.
+// click NAME (or its N-th), click NAME X Y, key escape, wait SECONDS, show, quit. After each it prints
+// the screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,8 +36,9 @@ public static class Program {
 		if (w.Length == 0) return "";
 		switch (w[0]) {
 		case "click":
-			if (w.Length < 2) return "usage: click NAME [X Y]\n";
-			GameObject g = GameObject.Find(w[1]);
+			if (w.Length < 2) return "usage: click NAME [N | X Y]\n";
+			// click NAME N: the N-th of the objects of that name on the screen.
+			GameObject g = w.Length == 3 ? Engine.objects.Where(o => o.name == w[1] && o.activeInHierarchy).ElementAtOrDefault((int)num(w[2]) - 1) : GameObject.Find(w[1]);
 			if (g == null) return "no " + w[1] + " on the screen\n";
 			if (w.Length >= 4) click(g, new Vector3(num(w[2]), num(w[3])));
 			else click(g, null);
@@ -55,7 +57,7 @@ public static class Program {
 		case "show":
 			break;
 		default:
-			return "commands: click NAME [X Y], key escape, wait SECONDS, show, quit\n";
+			return "commands: click NAME [N | X Y], key escape, wait SECONDS, show, quit\n";
 		}
 		return Engine.quit ? "== quit\n" : screen();
 	}
@@ -83,6 +85,7 @@ public static class Program {
 	public static string screen() {
 		List<string> lines = new List<string>();
 		List<string> buttons = new List<string>();
+		List<string> pictures = new List<string>();
 		foreach (GameObject g in Engine.objects) {
 			if (!g.activeInHierarchy) continue;
 			TextMesh t = g.GetComponent<TextMesh>();
@@ -90,11 +93,17 @@ public static class Program {
 			Animator a = g.GetComponent<Animator>();
 			if (a != null && a.on.Any()) lines.Add(g.name + " [" + string.Join(", ", a.on) + "]");
 			if (g.GetComponent<Collider2D>() != null && clickable(g) && !buttons.Contains(g.name)) buttons.Add(g.name);
+			// Numbers drawn in digit sprites, and the pictures on buttons that differ from their names.
+			numscript n = g.GetComponent<numscript>();
+			if (n != null) lines.Add(g.name + ": " + string.Concat(n.num.OrderBy(r => r.transform.position.x).Select(r => r.sprite == null ? "" : r.sprite.name)).Trim());
+			SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
+			if (sr != null && sr.sprite != null && sr.sprite.name != g.name && clickable(g)) pictures.Add(g.name + "=" + sr.sprite.name);
 		}
 		StringBuilder s = new StringBuilder();
 		s.AppendFormat(CultureInfo.InvariantCulture, "== {0} t={1:F2}\n", Engine.scene, Time.time);
 		foreach (var l in lines.GroupBy(x => x)) s.Append("  " + l.Key + (l.Count() > 1 ? " x" + l.Count() : "") + "\n");
 		if (buttons.Count > 0) s.Append("  buttons: " + string.Join(" ", buttons) + "\n");
+		if (pictures.Count > 0) s.Append("  pictures: " + string.Join(" ", pictures) + "\n");
 		return s.ToString();
 	}
 
