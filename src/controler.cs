@@ -28,7 +28,8 @@ public class controler : MonoBehaviour {
 	public GameObject[] sounds;
 
 	// The rules' numbers: gold for bunit1-3, hp by unit kind, mp for uskill1-3, seconds between
-	// waves and between support units, gold a support unit brings, the first gold, where units
+	// waves and between support units, gold a support unit brings, the first gold, gold a castle
+	// research level costs (times the level), seconds between the surrender clicks, where units
 	// and enemies start.
 	int[] unitcost = {20,35,60};
 	int[] unithp = {100,80,150,500,60};
@@ -37,6 +38,8 @@ public class controler : MonoBehaviour {
 	float suptime = 10f;
 	int supgold = 10;
 	int startgold = 100;
+	int reseachgold = 100;
+	float tuichutime = 0.5f;
 	float unitx = -3.2f;
 	float emyx = 4f;
 
@@ -489,8 +492,8 @@ public class controler : MonoBehaviour {
 			leave();
 			return;
 		}
-		// Three clicks, each within half a second of the last, surrender.
-		tcount = Time.time-tclick < 0.5f ? tcount+1 : 1;
+		// Three clicks, each soon after the last, surrender.
+		tcount = Time.time-tclick < tuichutime ? tcount+1 : 1;
 		tclick = Time.time;
 		if(tcount >= 3){
 			send("e#1");
@@ -608,11 +611,11 @@ public class controler : MonoBehaviour {
 
 	// Castle research costs gold, hero research exp points, castle skills full morale.
 	bool upgold(int id){
-		if(money < 100*(lv[id]+1)){
+		if(money < reseachgold*(lv[id]+1)){
 			warn.showwarn(11);
 			return false;
 		}
-		money -= 100*(lv[id]+1);
+		money -= reseachgold*(lv[id]+1);
 		lv[id]++;
 		return true;
 	}
