@@ -120,12 +120,13 @@ class animevent : MonoBehaviour {
 	}
 }
 
-// A scene button with no script of its own (the LAN lobby's): a release on it calls the scene's
-// controller clickbutton(its name), as the scene's button would.
+// A scene button with no script of its own (the LAN lobby's, the help screen's parts): a release on
+// it calls the scene's controller method(its name), as the scene's button would.
 class namebutton : MonoBehaviour {
 	public MonoBehaviour target;
+	public string method = "clickbutton";
 
 	void OnMouseUp() {
-		target.SendMessage("clickbutton", name);
+		target.SendMessage(method, name);
 	}
 }

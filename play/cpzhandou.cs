@@ -1,5 +1,5 @@
 // play: scene "cpzhandou", the help screen: the battle's parts as buttons that tell jcscript
-// their name, the text panel (its "close" covers the screen) and the ring.
+// their name (namebutton), the text panel (its "close" covers the screen) and the ring.
 using UnityEngine;
 
 static partial class scenes {
@@ -22,16 +22,9 @@ static partial class scenes {
 	static BoxCollider2D part(jcscript jc, string name, GameObject parent, float x, float y) {
 		GameObject b = obj(name, parent, x, y);
 		sprite(b);
-		b.AddComponent<jcpart>().jc = jc;
+		namebutton n = b.AddComponent<namebutton>();
+		n.target = jc;
+		n.method = "clickbt";
 		return button(b, 0.45f, 0.45f);
-	}
-}
-
-// A part of the help screen: a tap sends its name to jcscript.clickbt.
-class jcpart : MonoBehaviour {
-	public jcscript jc;
-
-	void OnMouseUp() {
-		jc.clickbt(name);
 	}
 }
