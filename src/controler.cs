@@ -43,7 +43,7 @@ public class controler : MonoBehaviour {
 	float unitx = -3.2f;
 	float emyx = 4f;
 
-	int hp, maxhp, maxmp, exp, herolv, shiqi, money, people, maxpeople, expp;
+	int hp, maxhp, maxmp, exp, shiqi, money, people, maxpeople, expp;
 	int maxexp = 10;
 	int maxshiqi = 100;
 	int emyhp = 1000;
@@ -439,7 +439,6 @@ public class controler : MonoBehaviour {
 		exp += e;
 		while(exp >= maxexp){
 			exp -= maxexp;
-			herolv++;
 			expp += 5;
 			maxexp += 5;
 			playsound(2);
