@@ -13,7 +13,7 @@ namespace UnityEngine {
 
 	public class SpriteRenderer : Renderer {
 		public Sprite sprite;
-		public Color color = Color.white;
+		public Color color = new Color(1, 1, 1);
 	}
 
 	public class TextMesh : Component {
@@ -31,9 +31,8 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Rigidbody2D : Component {
@@ -43,7 +42,6 @@ namespace UnityEngine {
 
 	public abstract class Collider2D : Behaviour {
 		public Vector2 offset;
-		public bool isTrigger = true;
 		Vector3 centre { get { return transform.position + (Vector3)Vector3.Scale(transform.lossyScale, offset); } }
 		internal abstract Vector2 half { get; }
 		internal abstract bool round { get; }

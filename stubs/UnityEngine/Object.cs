@@ -110,7 +110,6 @@ namespace UnityEngine {
 			Engine.resume(c);
 			return c;
 		}
-		public void StopAllCoroutines() { Engine.routines.RemoveAll(c => c.owner == this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -137,8 +136,6 @@ namespace UnityEngine {
 			}
 		}
 		public Transform root { get { return up == null ? this : up.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 lossyScale {
@@ -152,7 +149,6 @@ namespace UnityEngine {
 			get { return up == null ? localPosition : up.TransformPoint(localPosition); }
 			set { localPosition = up == null ? value : up.InverseTransformPoint(value); }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p) {

@@ -60,7 +60,6 @@ namespace UnityEngine {
 		public static int GetInt(string key, int def = 0) { return all.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : def; }
 		public static void SetString(string key, string value) { all[key] = value; Save(); }
 		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-		public static void DeleteKey(string key) { all.Remove(key); Save(); }
 		public static void Save() {
 			if (file == null) return;
 			List<string> lines = new List<string>();
