@@ -21,13 +21,9 @@ namespace UnityEngine {
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static T Instantiate<T>(T original) where T : Object { return Engine.clone(original); }
+		public static T Instantiate<T>(T original) where T : Object { return Engine.clone(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
-			T c = Engine.clone(original);
-			Transform t = c is GameObject g ? g.transform : ((Component)(Object)c).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return c;
+			return Engine.clone(original, position, rotation);
 		}
 		public static void Destroy(Object o, float t = 0f) { Engine.destroy(o, t); }
 		public static void DontDestroyOnLoad(Object o) {
