@@ -93,15 +93,14 @@ namespace UnityEngine {
 
 	public class Coroutine {
 		internal MonoBehaviour owner;
-		internal Stack<IEnumerator> routine = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal float until;
 	}
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) {
-			Coroutine c = new Coroutine { owner = this };
-			c.routine.Push(routine);
+			Coroutine c = new Coroutine { owner = this, routine = routine };
 			Engine.routines.Add(c);
 			Engine.resume(c);
 			return c;
