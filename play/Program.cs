@@ -93,11 +93,12 @@ public static class Program {
 			Animator a = g.GetComponent<Animator>();
 			if (a != null && a.on.Any()) lines.Add(g.name + " [" + string.Join(", ", a.on) + "]");
 			if (g.GetComponent<Collider2D>() != null && clickable(g) && !buttons.Contains(g.name)) buttons.Add(g.name);
-			// Numbers drawn in digit sprites, and the pictures on buttons that differ from their names.
+			// Numbers drawn in digit sprites, and the pictures on buttons and in them (a slot's
+			// faction) that differ from their names.
 			numscript n = g.GetComponent<numscript>();
 			if (n != null) lines.Add(g.name + ": " + string.Concat(n.num.OrderBy(r => r.transform.position.x).Select(r => r.sprite == null ? "" : r.sprite.name)).Trim());
 			SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
-			if (sr != null && sr.sprite != null && sr.sprite.name != g.name && clickable(g)) pictures.Add(g.name + "=" + sr.sprite.name);
+			if (sr != null && sr.sprite != null && sr.sprite.name != g.name && (clickable(g) || clickable(g.transform.parent?.gameObject))) pictures.Add(g.name + "=" + sr.sprite.name);
 		}
 		StringBuilder s = new StringBuilder();
 		s.AppendFormat(CultureInfo.InvariantCulture, "== {0} t={1:F2}\n", Engine.scene, Time.time);
@@ -108,6 +109,7 @@ public static class Program {
 	}
 
 	static bool clickable(GameObject g) {
+		if (g == null) return false;
 		foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour>()) {
 			if (m.GetType().GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) return true;
 		}

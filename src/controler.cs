@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// The battle (scene "zhandou"): the castle and its hero on the left, hiring, enemy waves, support
@@ -43,7 +44,8 @@ public class controler : MonoBehaviour {
 	float unitx = -3.2f;
 	float emyx = 4f;
 
-	int hp, maxhp, maxmp, exp, shiqi, money, people, maxpeople, expp;
+	int hp, maxhp, maxmp, exp, shiqi, money, maxpeople, expp;
+	List<myemyscript> hired = new List<myemyscript>();
 	int maxexp = 10;
 	int maxshiqi = 100;
 	int emyhp = 1000;
@@ -118,7 +120,7 @@ public class controler : MonoBehaviour {
 		hm.showhm(hp, maxhp, (int)mp, maxmp);
 		hm.showexp(exp, maxexp);
 		hm.showshiqi(shiqi, maxshiqi);
-		hm.showpp(maxpeople-people);
+		hm.showpp(maxpeople-people());
 		hm.showemyhp(emyhp);
 		goldnum.showmoney(money);
 		expnum.showmoney(expp);
@@ -228,12 +230,11 @@ public class controler : MonoBehaviour {
 	void hire(int k){
 		if(money < unitprice(k)){
 			warn.showwarn(8);
-		}else if(people >= maxpeople){
+		}else if(people() >= maxpeople){
 			warn.showwarn(7);
 		}else{
 			money -= unitprice(k);
-			people++;
-			makeunit(k, Random.Range(0,5));
+			hired.Add(makeunit(k, Random.Range(0,5)).GetComponent<myemyscript>());
 			playsound(0);
 		}
 	}
@@ -449,8 +450,14 @@ public class controler : MonoBehaviour {
 		shiqi = Mathf.Min(maxshiqi, shiqi+s);
 	}
 
+	// myemyscript tells of every own unit that dies or crosses, hired or free, so the populace in
+	// use is counted on the field: the hired soldiers not yet gone or dying.
 	public void chgpeople(int n){
-		people = Mathf.Clamp(people+n, 0, maxpeople);
+	}
+
+	int people(){
+		hired.RemoveAll(u => u == null || !u.bc2d.enabled);
+		return hired.Count;
 	}
 
 	// A unit that crossed hits the enemy castle for its damage.
@@ -512,6 +519,7 @@ public class controler : MonoBehaviour {
 		if(win && !playdata.isnet){
 			cpdata.setwin(playdata.cpid);
 		}
+		find.gameObject.SetActive(false);
 		endsc.gameObject.SetActive(true);
 		endsc.initend(win, (1000-emyhp)/100);
 	}

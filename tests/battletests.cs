@@ -69,12 +69,15 @@ public class battletests {
 	[Fact]
 	public void lost() {
 		battle(1);
+		run("click unityj");
 		jianscript arrow = spawn(ctl.emys[1].GetComponent<emyscript>().jians, -2f, 0.2f).GetComponent<jianscript>();
 		arrow.setdmg(500);
 		string s = run("wait 1");
 		Assert.Contains("hpnum: 0/500", s);
 		Assert.Contains("youlose: YOULOSE", s);
 		Assert.DoesNotContain("warntxt", s);
+		// The end closes the hunt.
+		Assert.DoesNotContain("card(Clone)", s);
 	}
 
 	[Fact]
@@ -95,15 +98,29 @@ public class battletests {
 		battle(0);
 		Assert.Contains("gold: 40", run("click bunit3"));
 		Assert.Contains("warntxt: 金钱不够。", run("click bunit3"));
-		ctl.getmoney(1000);
-		for (int i = 0; i < 9; i++) run("click bunit1");
-		string s = run("click bunit1");
-		Assert.Contains("ppnum: 0", s);
-		Assert.Contains("warntxt: 人口已满", s);
 		Assert.Contains("warntxt: 不能训练", run("click bunitboss"));
 		ctl.getshiqi(100);
 		run("click bunitboss");
 		Assert.Single(all("Human-boss(Clone)"));
+	}
+
+	// Hired soldiers take populace; a free unit that dies gives none back, a hired one does.
+	[Fact]
+	public void populace() {
+		battle(0);
+		ctl.getmoney(1000);
+		for (int i = 0; i < 10; i++) run("click bunit1");
+		run("click uskill2");
+		GameObject[] melee = all("Human-melee(Clone)");
+		melee[14].GetComponent<myemyscript>().getdamage(1000);
+		string s = run("click bunit1");
+		Assert.Contains("ppnum: 0", s);
+		Assert.Contains("warntxt: 人口已满", s);
+		Assert.Equal(15, all("Human-melee(Clone)").Length);
+		melee[0].GetComponent<myemyscript>().getdamage(1000);
+		Assert.Contains("ppnum: 1", run("wait 0.1"));
+		run("click bunit1");
+		Assert.Equal(16, all("Human-melee(Clone)").Length);
 	}
 
 	[Fact]
@@ -114,6 +131,18 @@ public class battletests {
 		string s = run("wait 1");
 		Assert.Equal(50, e.hp);
 		Assert.Contains("Human-melee(Clone) [die]", s);
+	}
+
+	// An enemy of a wave that appears on an own unit dies at once: it is paid for and removed.
+	[Fact]
+	public void killedonarrival() {
+		battle(0);
+		run("wait 5.9");
+		for (int r = 0; r < 5; r++) spawn(ctl.units[0], 3.9f, 0.8f - 0.6f * r).GetComponent<myemyscript>().init(1000, 1f);
+		run("wait 2");
+		Assert.Empty(Engine.errors);
+		Assert.DoesNotContain(Engine.objects, o => o.name.StartsWith("enemy-") && o.activeInHierarchy);
+		Assert.True(ctl.hm.shiqibar.localScale.x > 0);
 	}
 
 	[Fact]

@@ -99,8 +99,9 @@ public class menutests : System.IDisposable {
 		Assert.False(playdata.isnet);
 		Program.start(prefs);
 		playdata.myzu = 0;
-		Assert.Contains("passed1: 0", run("wait 5", "click start", "wait 2"));
-		Assert.Equal("faction2", find("record1").GetComponent<SpriteRenderer>().sprite.name);
+		string s = run("wait 5", "click start", "wait 2");
+		Assert.Contains("passed1: 0", s);
+		Assert.Contains("record1=faction2", s);
 		Assert.StartsWith("== campaign", run("click slot1", "wait 3"));
 		Assert.Equal(2, playdata.myzu);
 	}

@@ -41,12 +41,10 @@ namespace UnityEngine {
 	}
 
 	public abstract class Collider2D : Behaviour {
-		public Vector2 offset;
-		Vector3 centre { get { return transform.position + (Vector3)Vector3.Scale(transform.lossyScale, offset); } }
 		internal abstract Vector2 half { get; }
 		internal abstract bool round { get; }
 		internal bool overlaps(Collider2D o) {
-			Vector3 a = centre, b = o.centre;
+			Vector3 a = transform.position, b = o.transform.position;
 			float dx = System.Math.Abs(a.x - b.x), dy = System.Math.Abs(a.y - b.y);
 			if (round && o.round) return new Vector2(dx, dy).magnitude < half.x + o.half.x;
 			if (round || o.round) {
@@ -57,7 +55,7 @@ namespace UnityEngine {
 			return dx < half.x + o.half.x && dy < half.y + o.half.y;
 		}
 		public bool OverlapPoint(Vector2 p) {
-			Vector3 c = centre;
+			Vector3 c = transform.position;
 			float dx = System.Math.Abs(p.x - c.x), dy = System.Math.Abs(p.y - c.y);
 			return round ? new Vector2(dx, dy).magnitude <= half.x : dx <= half.x && dy <= half.y;
 		}

@@ -16,7 +16,7 @@ using System.Threading;
 namespace UnityEngine {
 	public enum NetworkPeerType { Disconnected, Server, Client, Connecting }
 	public enum NetworkConnectionError { NoError, CreateSocketOrThreadFailure, ConnectionFailed }
-	public enum RPCMode { Server, Others, All }
+	public enum RPCMode { Server, Others }
 
 	[AttributeUsage(AttributeTargets.Method)]
 	public class RPC : Attribute { }
@@ -133,17 +133,16 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void send(RPCMode mode, string line) {
+		internal static void send(string line) {
 			Link[] to;
 			lock (links) to = links.ToArray();
 			foreach (Link l in to) l.send(line);
-			if (mode == RPCMode.All) inbox.Enqueue((null, line));
 		}
 
 		// Each frame: the queued RPCs, to the active objects with a NetworkView and that method.
 		internal static void poll() {
 			while (inbox.TryDequeue(out var item)) {
-				if (item.Item1 != null && item.Item1.closed) continue;
+				if (item.Item1.closed) continue;
 				string[] w = item.Item2.Split('\t');
 				foreach (GameObject g in Engine.objects.ToArray()) {
 					if (!g.activeInHierarchy || g.GetComponent<NetworkView>() == null) continue;
@@ -207,7 +206,7 @@ namespace UnityEngine {
 		public void RPC(string name, RPCMode mode, params object[] args) {
 			string line = name;
 			foreach (object a in args) line += "\t" + Uri.EscapeDataString(Convert.ToString(a, CultureInfo.InvariantCulture));
-			Network.send(mode, line);
+			Network.send(line);
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine {
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !dead(o); }
 		public override bool Equals(object o) { return o is Object u ? this == u : o == null && dead(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }

@@ -18,7 +18,7 @@ namespace UnityEngine {
 		public static bool autorotateToLandscapeLeft, autorotateToLandscapeRight, autorotateToPortrait, autorotateToPortraitUpsideDown;
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input {
 		public static Vector3 mousePosition;
