@@ -120,6 +120,7 @@ public class Hostgame : MonoBehaviour
         if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape)&&!iscover)
         {
             iscover = true;
+            Network.Disconnect();
             loading = Instantiate(loading) as GameObject;
             loading.GetComponent<S0_cover_script>().setnextscence("menu");
         }

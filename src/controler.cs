@@ -29,22 +29,23 @@ public class controler : MonoBehaviour {
 	public GameObject[] sounds;
 
 	// The rules' numbers: gold for bunit1-3, hp by unit kind, mp for uskill1-3, seconds between
-	// waves and between support units, gold a support unit brings, the first gold, gold a castle
-	// research level costs (times the level), seconds between the surrender clicks, where units
-	// and enemies start.
+	// waves and between support units, gold a support unit brings and a gold-mine level adds to
+	// it, the first gold, gold a castle research level costs (times the level), seconds between
+	// the surrender clicks, where units and enemies start.
 	int[] unitcost = {20,35,60};
 	int[] unithp = {100,80,150,500,60};
 	int[] skillcost = {20,30,5};
 	float wavetime = 12f;
 	float suptime = 10f;
 	int supgold = 10;
+	int kuanggold = 5;
 	int startgold = 100;
 	int reseachgold = 100;
 	float tuichutime = 0.5f;
 	float unitx = -3.2f;
 	float emyx = 4f;
 
-	int hp, maxhp, maxmp, exp, shiqi, money, maxpeople, expp;
+	int hp, maxhp, maxmp, exp, shiqi, money, maxpeople, expp, jinkuang;
 	List<myemyscript> hired = new List<myemyscript>();
 	int maxexp = 10;
 	int maxshiqi = 100;
@@ -256,7 +257,7 @@ public class controler : MonoBehaviour {
 
 	void support(int road){
 		makeunit(4, road);
-		getmoney(supgold);
+		getmoney(supgold+jinkuang);
 	}
 
 	int suproad(){
@@ -706,6 +707,17 @@ public class controler : MonoBehaviour {
 
 	public string getfixstat(){
 		return 20*lv[3]+"%";
+	}
+
+	// The gold mine: support units bring more gold.
+	public void upskilljinkuang(){
+		if(upmorale()){
+			jinkuang = kuanggold*lv[3];
+		}
+	}
+
+	public string getjinkuangstat(){
+		return "+"+kuanggold*lv[3];
 	}
 
 	public void upgongjili(){

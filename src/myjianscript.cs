@@ -47,7 +47,8 @@ public class myjianscript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other){
-		if(other.tag == "enemy"){
+		// An arrow whose hits are spent hits no more enemies in the step it is destroyed in.
+		if(other.tag == "enemy" && hittimes > 0){
 			// Destroy is deferred to frame end, so poison and paralysis below still apply on the
 			// last hit.
 			hittimes--;

@@ -192,13 +192,13 @@ public class reseachscript : MonoBehaviour {
 			break;
 		case"cs7":
 			if(cskillid==7){
-				ctler.upskillfix();
+				ctler.upskilljinkuang();
 				refreshlv(3);
 			}
 			// This case uses fixed Chinese text whatever lg is.
 			skilltt.text="小金矿（需士气全满时才能升级）";
 			skillsm.text="在城堡周围开采小金矿，增加金币的收入。";
-			skillst.text=et[lg,0]+ctler.getlv(3).ToString()+"    "+ctler.getfixstat();
+			skillst.text=et[lg,0]+ctler.getlv(3).ToString()+"    "+ctler.getjinkuangstat();
 			cskillid=7;
 			break;
 

@@ -21,9 +21,8 @@ public class warningmessage : MonoBehaviour
 
     public void showwarn(int id)
     {
-        // inmessage.Length counts both languages (44), so this guard only sends ids of 44 and
-        // above to message 0; ids 22..43 are outside this check.
-        if(id >= inmessage.Length)
+        // An unknown id shows message 0.
+        if(id >= inmessage.GetLength(1))
         {
             id = 0;
         }

@@ -175,6 +175,16 @@ public class battletests {
 		run("click rs0");
 		ctl.getdamage(100);
 		Assert.Contains("hpnum: 610/700", run("wait 10"));
+		// The gold-mine icon, on no faction's panel: support units then bring 20 gold, not 10.
+		reseachscript rs = ctl.reseach.GetComponent<reseachscript>();
+		ctl.getshiqi(100);
+		rs.clickbutton("cs7");
+		rs.clickbutton("cs7");
+		s = run("show");
+		Assert.Contains("skillst: 等级：2    +10", s);
+		Assert.Contains("hpnum: 610/700", s);
+		Assert.Contains("gold: 10", s);
+		Assert.Contains("gold: 30", run("wait 10"));
 	}
 
 	[Fact]
@@ -193,6 +203,9 @@ public class battletests {
 		Assert.Contains("lv1: 0", s);
 		Assert.Contains("lv3: 0", s);
 		Assert.Contains("lv4: 0", s);
+		// An unknown id shows message 0.
+		ctl.warn.showwarn(30);
+		Assert.Contains("warntxt: 对不起，没有这个错误信息。", run("show"));
 	}
 
 	[Fact]
