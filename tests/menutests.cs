@@ -1,5 +1,5 @@
-// Tests of the title, menu, exit dialog, help screen (issue 3), the save slots (issue 4) and the
-// campaign map (issue 5), driven through play's scenes as a user would.
+// Tests of the title, menu, exit dialog, help screen, the save slots and the campaign map, driven
+// through play's scenes as a user would.
 using System.IO;
 using System.Linq;
 using UnityEngine;
