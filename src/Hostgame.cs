@@ -83,7 +83,7 @@ public class Hostgame : MonoBehaviour
         }
         if (GameObject.Find("messageget") == null)
         {
-            mb = Instantiate(mb) as GameObject;
+            mb = Instantiate(mb);
         }
         StartCoroutine(ssstart());
         // The box is prefilled with this device's own address up to and including its last dot, so
@@ -121,7 +121,7 @@ public class Hostgame : MonoBehaviour
         {
             iscover = true;
             Network.Disconnect();
-            loading = Instantiate(loading) as GameObject;
+            loading = Instantiate(loading);
             loading.GetComponent<S0_cover_script>().setnextscence("menu");
         }
     }
@@ -743,7 +743,7 @@ public class Hostgame : MonoBehaviour
         // isstarting stays true until the panels finish hiding, which blocks a double start.
         yield return new WaitForSeconds(1f);
         isstarting = false;
-        loading = Instantiate(loading) as GameObject;
+        loading = Instantiate(loading);
         loading.GetComponent<S0_cover_script>().setnextscence("zhandou");
     }
 
@@ -756,7 +756,7 @@ public class Hostgame : MonoBehaviour
             backtom.SetBool("chu", false);
             clientjoin.SetBool("chu", false);
             yield return new WaitForSeconds(1f);
-            loading = Instantiate(loading) as GameObject;
+            loading = Instantiate(loading);
             loading.GetComponent<S0_cover_script>().setnextscence("menu");
         }
     }

@@ -218,13 +218,13 @@ public class controler : MonoBehaviour {
 	}
 
 	GameObject makeunit(int k, int road, float hpx = 1f){
-		GameObject u = Instantiate(units[playdata.myzu*5+k], new Vector3(unitx, roady(road), 0), Quaternion.identity) as GameObject;
+		GameObject u = Instantiate(units[playdata.myzu*5+k], new Vector3(unitx, roady(road), 0), Quaternion.identity);
 		u.GetComponent<myemyscript>().init(Mathf.RoundToInt(unithp[k]*soldier()*hpx), soldier());
 		return u;
 	}
 
 	void makeemy(int id, int road, int h, int mh){
-		GameObject e = Instantiate(emys[id], new Vector3(emyx, roady(road), 0), Quaternion.identity) as GameObject;
+		GameObject e = Instantiate(emys[id], new Vector3(emyx, roady(road), 0), Quaternion.identity);
 		e.GetComponent<emyscript>().init(h, mh, unithp[id%5]);
 	}
 
@@ -298,7 +298,7 @@ public class controler : MonoBehaviour {
 		Vector3 d = to-from;
 		// The arrow flies along -right.
 		float a = Mathf.Atan2(-d.y, -d.x)*Mathf.Rad2Deg;
-		GameObject j = Instantiate(jian, new Vector3(from.x, from.y, 0), Quaternion.Euler(0, 0, a)) as GameObject;
+		GameObject j = Instantiate(jian, new Vector3(from.x, from.y, 0), Quaternion.Euler(0, 0, a));
 		myjianscript js = j.GetComponent<myjianscript>();
 		js.setjian(dmg);
 		return js;
@@ -533,7 +533,7 @@ public class controler : MonoBehaviour {
 		if(playdata.isnet){
 			Network.Disconnect();
 		}
-		loading = Instantiate(loading) as GameObject;
+		loading = Instantiate(loading);
 		loading.GetComponent<S0_cover_script>().setnextscence(playdata.isnet ? "menu" : "campaign");
 	}
 
@@ -573,7 +573,7 @@ public class controler : MonoBehaviour {
 			makeemy(a, int.Parse(c[2]), int.Parse(c[3]), int.Parse(c[4]));
 			break;
 		case "p":
-			GameObject u = Instantiate(units[a], new Vector3(unitx, roady(int.Parse(c[2])), 0), Quaternion.identity) as GameObject;
+			GameObject u = Instantiate(units[a], new Vector3(unitx, roady(int.Parse(c[2])), 0), Quaternion.identity);
 			u.GetComponent<myemyscript>().init(int.Parse(c[3]), int.Parse(c[4]), unithp[a%5]);
 			break;
 		case "h":

@@ -121,7 +121,7 @@ public class emyscript : MonoBehaviour {
 			if(jians!=null){
 				Quaternion nq = transform.rotation;
 				nq.eulerAngles += new Vector3(0,0,-Random.Range(atkagl,atkagh));
-				GameObject j = Instantiate(jians,atkp.position,nq) as GameObject;
+				GameObject j = Instantiate(jians,atkp.position,nq);
 				j.GetComponent<jianscript>().setdmg(damage);
 			}else{
 				ctler.getdamage(damage);

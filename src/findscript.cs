@@ -98,7 +98,7 @@ public class findscript : MonoBehaviour {
 	public void showlie(int id = 0){
 		cardgoid = id;
 		for(int i=0; i<3; i++){
-			GameObject cc = Instantiate(card) as GameObject;
+			GameObject cc = Instantiate(card);
 			cc.transform.parent = transform;
 			cc.transform.localPosition = new Vector3(offsetx+id*0.8f,offsety-i*0.8f,-1.0f);
 			cc.GetComponent<cardscript>().initcard(cardstat[i,id]==0?true:false,cardstat[i,id]==0?(id+1):cardstat[i,id]);

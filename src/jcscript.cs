@@ -103,7 +103,7 @@ public class jcscript : MonoBehaviour
 				isback = true;
 				// Overwrites the prefab reference with the spawned instance, so this field no
 				// longer points at the prefab afterwards.
-				loading = Instantiate(loading) as GameObject;
+				loading = Instantiate(loading);
 				loading.GetComponent<S0_cover_script>().setnextscence("menu");
 			}
 		break;
