@@ -85,7 +85,7 @@ public class Hostgame : MonoBehaviour
         {
             mb = Instantiate(mb);
         }
-        StartCoroutine(ssstart());
+        StartCoroutine(showmain());
         // The box is prefilled with this device's own address up to and including its last dot, so
         // the player only types the final part; a "0." address falls back to 127.0.0.1.
         string s = Network.player.ipAddress;
@@ -149,7 +149,7 @@ public class Hostgame : MonoBehaviour
     /// <summary>
     /// The one-second delay lets the loading cover finish before the main buttons slide in.
     /// </summary>
-    IEnumerator ssstart()
+    IEnumerator showmain()
     {
         yield return new WaitForSeconds(1f);
         mainjoin.SetBool("chu", true);
@@ -272,24 +272,24 @@ public class Hostgame : MonoBehaviour
                     // Start command layout: "start" + 'f' or 'q' for rich mode, then "d0" for a
                     // duel or 'h' plus the difficulty digit; dengdaikaishi reads chars 5, 6 and 7,
                     // so nandu must stay one digit (for example "startqh1").
-                    string sssssstart ="start";
+                    string startcmd ="start";
                     if (isfukai)
                     {
-                        sssssstart += "f";
+                        startcmd += "f";
                     }
                     else
                     {
-                        sssssstart += "q";
+                        startcmd += "q";
                     }
                     if (isdz)
                     {
-                        sssssstart += "d0";
+                        startcmd += "d0";
                     }
                     else
                     {
-                        sssssstart = sssssstart + "h" + nandu.ToString();
+                        startcmd = startcmd + "h" + nandu.ToString();
                     }
-                    mb.GetComponent<Message>().sendcmd(sssssstart);
+                    mb.GetComponent<Message>().sendcmd(startcmd);
 
                     StartCoroutine(startgame());
                     playsound(1);
@@ -300,8 +300,7 @@ public class Hostgame : MonoBehaviour
         // read.
         if (nm.StartsWith("myz"))
         {
-            char[] aaa = nm.ToCharArray();
-            int zu = aaa[3] - 48;
+            int zu = nm[3] - 48;
             if (zu != myzu)
             {
                 // Faction zu unlocks when single-player stat zu-1 is above 0; the random pick (0)
@@ -394,10 +393,9 @@ public class Hostgame : MonoBehaviour
             }
         }else if(nm.StartsWith("nandu"))
         {
-            char[] aaa = nm.ToCharArray();
             // "nanduN" sets the difficulty from digit N, and each step moves the marker down 0.7
             // units.
-            nandu = aaa[5] - 48;
+            nandu = nm[5] - 48;
             fk.localPosition = new Vector3(-0.32f, 1.2f-nandu*0.7f, 1);
             playsound(2);
         }
@@ -495,13 +493,13 @@ public class Hostgame : MonoBehaviour
     /// </summary>
     IEnumerator jiancelianjie()
     {
-        bool isisis = false;
+        bool isjoined = false;
         ishost = true;
         while (ishost)
         {
             if (Network.connections.Length > 0)
             {
-                if (!isisis)
+                if (!isjoined)
                 {
                     mb.GetComponent<Message>().sendcmd("bb" + cpdata.gmb.ToString());
                 }
@@ -510,12 +508,12 @@ public class Hostgame : MonoBehaviour
             {
                 // If the client drops, the opponent panel and Start are hidden again so the host
                 // can wait for another join.
-                if (isisis)
+                if (isjoined)
                 {
                     
                     joinright.SetBool("chu", false);
                     start.SetBool("chu", false);
-                    isisis = false;
+                    isjoined = false;
                 }
             }
             string tempmesg = mb.GetComponent<Message>().getcmds();
@@ -523,19 +521,18 @@ public class Hostgame : MonoBehaviour
             {
                 if (tempmesg == "oo")
                 {
-                    if (!isisis)
+                    if (!isjoined)
                     {
                         joinright.SetBool("chu", true);
                         start.SetBool("chu", true);
-                        isisis = true;
+                        isjoined = true;
                         mb.GetComponent<Message>().sendcmd(myzu.ToString());
                         mb.GetComponent<Message>().sendcmd(isdz ? "8" : "9");
                     }
                 }
                 else if (tempmesg.Length > 0)
                 {
-                    char[] aaa = tempmesg.ToCharArray();
-                    int iid = aaa[0] - 48;
+                    int iid = tempmesg[0] - 48;
                     if (iid >= 0 && iid < ocb.Length)
                     {
                         ocl.transform.position = ocb[iid].transform.position;
@@ -566,24 +563,23 @@ public class Hostgame : MonoBehaviour
     /// </summary>
     IEnumerator jiancelianshang()
     {
-        int isisis = 15;
-        bool isis = false;
-        while (isisis > 0)
+        int tries = 15;
+        bool isconnected = false;
+        while (tries > 0)
         {
             if (Network.peerType == NetworkPeerType.Client)
             {
                 print(Network.player + "1");
-                isis = true;
+                isconnected = true;
                 string tempmesg = mb.GetComponent<Message>().getcmdc();
                 if (tempmesg != null)
                 {
                     if (tempmesg.StartsWith("bb"))
                     {
-                        char[] aa = tempmesg.ToCharArray();
                         // gmb is read as exactly three decimal digits after "bb", for example
                         // "bb123" gives 123; a gmb outside 100..999 would not survive this round
                         // trip.
-                        int gmb = (aa[2] - 48) * 100 + (aa[3] - 48) * 10 + (aa[4] - 48);
+                        int gmb = (tempmesg[2] - 48) * 100 + (tempmesg[3] - 48) * 10 + (tempmesg[4] - 48);
                         if (gmb == cpdata.gmb)
                         {
                             mainjoin.SetBool("chu", false);
@@ -609,17 +605,17 @@ public class Hostgame : MonoBehaviour
                             isclienting = false;
                         }
                         // Ends the loop whether or not the check passed.
-                        isisis = 0;
+                        tries = 0;
                     }
                 }
             }
-            if (!isis)
+            if (!isconnected)
             {
-                isisis--;
+                tries--;
             }
             yield return new WaitForSeconds(0.2f);
         }
-        if (!isis)
+        if (!isconnected)
         {
             warn.showwarn(4);
             Network.Disconnect();
@@ -650,20 +646,19 @@ public class Hostgame : MonoBehaviour
     /// </summary>
     IEnumerator dengdaikaishi()
     {
-        bool isisis = true;
-        while (isisis)
+        bool iswaiting = true;
+        while (iswaiting)
         {
             if (Network.peerType == NetworkPeerType.Client)
             {
-                if (isisis)
+                if (iswaiting)
                 {
                     string tempmesg = mb.GetComponent<Message>().getcmdc();
                     if (tempmesg != null)
                     {
                         if (tempmesg.StartsWith("start"))
                         {
-                            char[] aaa = tempmesg.ToCharArray();
-                            if (aaa[5] == 'f')
+                            if (tempmesg[5] == 'f')
                             {
                                 isfukai = true;
                             }
@@ -671,22 +666,21 @@ public class Hostgame : MonoBehaviour
                             {
                                 isfukai = false;
                             }
-                            if (aaa[6] == 'h')
+                            if (tempmesg[6] == 'h')
                             {
                                 isdz = false;
-                                nandu = aaa[7] - 48;
+                                nandu = tempmesg[7] - 48;
                             }
                             else
                             {
                                 isdz = true;
                             }
-                            isisis = false;
+                            iswaiting = false;
                             StartCoroutine(startgame());
                         }
                         else
                         {
-                            char[] aaa = tempmesg.ToCharArray();
-                            int iid = aaa[0] - 48;
+                            int iid = tempmesg[0] - 48;
                             if (iid >= 0 && iid < ocb.Length)
                             {
                                 ocl.transform.position = ocb[iid].transform.position;
@@ -712,7 +706,7 @@ public class Hostgame : MonoBehaviour
             else
             {
                 clickbutton("back");
-                isisis = false;
+                iswaiting = false;
             }
             yield return new WaitForSeconds(0.2f);
         }

@@ -7,7 +7,7 @@ public class Message : MonoBehaviour
     private List<string> msg = new List<string>();
     private List<string> cmds = new List<string>();
     private List<string> cmdc = new List<string>();
-    private string msggg = "123";
+    private string msgtxt = "123";
 
     private void Start()
     {
@@ -56,9 +56,9 @@ public class Message : MonoBehaviour
     {
         if (msg.Count > 0)
         {
-            string wanzuo = msg[0];
+            string first = msg[0];
             msg.RemoveAt(0);
-            return wanzuo;
+            return first;
         }
         return null;
     }
@@ -67,9 +67,9 @@ public class Message : MonoBehaviour
     {
         if (cmds.Count > 0)
         {
-            string wanzuo = cmds[0];
+            string first = cmds[0];
             cmds.RemoveAt(0);
-            return wanzuo;
+            return first;
         }
         return null;
     }
@@ -78,9 +78,9 @@ public class Message : MonoBehaviour
     {
         if (cmdc.Count > 0)
         {
-            string wanzuo = cmdc[0];
+            string first = cmdc[0];
             cmdc.RemoveAt(0);
-            return wanzuo;
+            return first;
         }
         return null;
     }
@@ -94,10 +94,10 @@ public class Message : MonoBehaviour
         {
             msg.RemoveAt(0);
         }
-        msggg = string.Empty;
+        msgtxt = string.Empty;
         for (int i=0;i<msg.Count;i++)
         {
-            msggg += msg[i] + "\n";
+            msgtxt += msg[i] + "\n";
         }
     }
 }

@@ -56,8 +56,8 @@ public class S0_zi_script : MonoBehaviour {
 				PlayerPrefs.SetString("option",option);
 			}
 			// Each digit character minus 48 gives its number, so "012" becomes 0*100+1*10+2 = 12.
-			int aaa=(evop[3]-48)*100+(evop[4]-48)*10+(evop[5]-48);
-			if(aaa<cpdata.gmb){
+			int gmb=(evop[3]-48)*100+(evop[4]-48)*10+(evop[5]-48);
+			if(gmb<cpdata.gmb){
 				// Swaps the stored digits for the current gmb and keeps characters 6 onward; this
 				// keeps the layout only if gmb prints as exactly three digits.
 				option=evop[0]+""+evop[1]+""+evop[2]+""+cpdata.gmb;

@@ -205,23 +205,23 @@ public class emyscript : MonoBehaviour {
 		body.color = new Color32(255,51,0,255);
 	}
 
-	public void mabi(float mmm){
+	public void mabi(float slow){
 		// Clamped to 0.1 so the divide below never reaches zero, at worst a tenth of speed and ten
 		// times the attack interval.
-		if(mmm<0.1f){
-			mmm = 0.1f;
+		if(slow<0.1f){
+			slow = 0.1f;
 		}
-		speed = basespeed*mmm;
-		atkspeed = baseatkspd/mmm;
+		speed = basespeed*slow;
+		atkspeed = baseatkspd/slow;
 		if(isrun&&!isdie){
 			thisrigidbody2d.velocity = -1*transform.right*speed;
 		}
 	}
 
-	public void berich(float rrr){
+	public void berich(float rate){
 		// Uses the base values so repeated calls do not compound.
-		money = Mathf.FloorToInt(basemoney*rrr);
-		exp = Mathf.FloorToInt(baseexp*rrr);
+		money = Mathf.FloorToInt(basemoney*rate);
+		exp = Mathf.FloorToInt(baseexp*rate);
 		body.color = new Color32(255,230,0,255);
 		hpbarsp.enabled = true;
 		hpback.enabled = true;

@@ -29,8 +29,7 @@ public class endscript : MonoBehaviour {
 				allgo[2].SetActive(true);
 				allgo[9].SetActive(true);
 				allgo[6].SetActive(true);
-				string tstr = bs.ToString();
-				txt[1].text = txt[0].text = tstr;
+				txt[1].text = txt[0].text = bs.ToString();
 			}
 		}else{
 			allgo[1].SetActive(true);
@@ -44,8 +43,7 @@ public class endscript : MonoBehaviour {
 					allgo[3].SetActive(true);
 					allgo[9].SetActive(true);
 					allgo[6].SetActive(true);
-					string tstr = bs.ToString();
-					txt[1].text = txt[0].text = tstr;
+					txt[1].text = txt[0].text = bs.ToString();
 				}else{
 					allgo[3].SetActive(true);
 					allgo[8].SetActive(true);

@@ -21,7 +21,7 @@ public class findscript : MonoBehaviour {
 		}	
 	}
 
-	public int clickbutton(bool isroad, int flag, Vector3 vvv){
+	public int clickbutton(bool isroad, int flag, Vector3 pos){
 		// Returns -1 while the cooldown from the last pick is still running.
 		if(dtime>Time.time){
 			return -1;
@@ -36,17 +36,17 @@ public class findscript : MonoBehaviour {
 			if(flag<10){
 				// Rolls 0-99: below 20 money, below 40 exp, below 60 a unit, below 80 heal only
 				// for myzu 2, else nothing (retid 4).
-				int ttt = Random.Range(0,100);
-				if(ttt<20){
+				int roll = Random.Range(0,100);
+				if(roll<20){
 					ctler.getmoneyfind(flag);
 					retid = 1;
-				}else if(ttt<40){
+				}else if(roll<40){
 					ctler.getexpfind(flag);
 					retid = 2;
-				}else if(ttt<60){
+				}else if(roll<60){
 					ctler.buildonemidunit();
 					retid = 3;
-				}else if(playdata.myzu==2 && ttt<80){
+				}else if(playdata.myzu==2 && roll<80){
 					ctler.addhp(flag);
 					retid = 8;
 				}else{
@@ -65,7 +65,7 @@ public class findscript : MonoBehaviour {
 		}
 		tilitiao.localScale = new Vector3(1,0);
 		dtime = Time.time+ltime;
-		ctler.playshuye(new Vector3(vvv.x,vvv.y,-1f));
+		ctler.playshuye(new Vector3(pos.x,pos.y,-1f));
 		return retid;
 	}
 

@@ -52,8 +52,8 @@ public class hpandmpscript : MonoBehaviour {
 		ppnums.text = pp.ToString();
 	}
 
-	public void showemyhp(int hh){
+	public void showemyhp(int hp){
 		// Full width at 1000; larger values overflow the bar.
-		emyhpbar.localScale = new Vector3(hh*0.001f,1f);
+		emyhpbar.localScale = new Vector3(hp*0.001f,1f);
 	}
 }

@@ -12,10 +12,10 @@ public class kuangscript : MonoBehaviour {
 	void OnTriggerExit2D(Collider2D other){
 		if(other.tag == "myenemy"){
 			if(playdata.isnet){
-				string sss = other.gameObject.GetComponent<myemyscript>().getinfo();
+				string info = other.gameObject.GetComponent<myemyscript>().getinfo();
 				// An empty string means nothing to send.
-				if(sss!=string.Empty){
-					messageget.sendcmd(sss);
+				if(info!=string.Empty){
+					messageget.sendcmd(info);
 				}
 			}else{
 				other.gameObject.GetComponent<myemyscript>().makeajb();

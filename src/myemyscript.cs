@@ -111,17 +111,17 @@ public class myemyscript : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		if(other.tag == "emyshade"){
 			emyshade = other.gameObject.GetComponent<shadescript>();
-			int aa = emyshade.gethp();
+			int dmg = emyshade.gethp();
 			// Trade with an enemy shade: damage dealt is capped at own hp.
-			aa = aa>hp?hp:aa;
+			dmg = dmg>hp?hp:dmg;
 			// A fanji unit that can kill itself adds maxhp*3 on top, and it also takes back any
 			// return from the enemy.
-			if(fanji&&aa>=hp){
-				aa+=maxhp*3;
+			if(fanji&&dmg>=hp){
+				dmg+=maxhp*3;
 			}
-			int bb = emyshade.getdamage(aa,false);
+			int backdmg = emyshade.getdamage(dmg,false);
 			// Money is only given when the enemy was not an ismid unit.
-			getdamage(aa+bb,!emyshade.ismid());
+			getdamage(dmg+backdmg,!emyshade.ismid());
 			Instantiate(baosp,new Vector3(bao.position.x,bao.position.y,6),Quaternion.identity);
 		}
 	}
@@ -156,10 +156,10 @@ public class myemyscript : MonoBehaviour {
 		}
 	}
 
-	public void makeajb(bool kk = true){
-		// When kk is false the shiqi and people count were already handled by getinfo.
+	public void makeajb(bool count = true){
+		// When count is false the shiqi and people count were already handled by getinfo.
 		if(nottoemy){return;}
-		if(kk){
+		if(count){
 			ctler.getshiqi(shiqi);
 			ctler.chgpeople(-1);
 		}

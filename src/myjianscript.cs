@@ -33,15 +33,15 @@ public class myjianscript : MonoBehaviour {
 		GetComponent<SpriteRenderer>().color = new Color32(0,200,0,255);
 	}
 
-	public void setzhongji(float bbb){
+	public void setzhongji(float times){
 		// Crit multiplies the current damage, so call order with setmabi changes the result.
-		dmg = Mathf.RoundToInt(dmg*bbb);
+		dmg = Mathf.RoundToInt(dmg*times);
 		GetComponent<SpriteRenderer>().color = new Color32(255,0,0,255);
 	}
 
-	public void setmabi(float mmm, float gup){
+	public void setmabi(float slow, float gup){
 		ismabi = true;
-		mabijs = mmm;
+		mabijs = slow;
 		dmg = Mathf.FloorToInt(dmg*gup);
 		GetComponent<SpriteRenderer>().color = new Color32(207,38,255,255);
 	}

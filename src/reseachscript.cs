@@ -111,8 +111,8 @@ public class reseachscript : MonoBehaviour {
 			skillst.text="Skill state";
 		}
 	}
-	public void setkuang(Vector3 vvv){
-		selectkuang.localPosition=vvv;
+	public void setkuang(Vector3 pos){
+		selectkuang.localPosition=pos;
 	}
 	/// <summary>
 	/// id is used both as the label index and as the level index passed to getlv.

@@ -149,12 +149,12 @@ public class s1_menu_controler : MonoBehaviour
     }
 
     /// <summary>
-    /// bb true confirms deletion; the affected slot is reloaded so its panel shows the cleared
+    /// sure confirms the deletion; the affected slot is reloaded so its panel shows the cleared
     /// state, and either way the view returns to the save list.
     /// </summary>
-    public void delout(bool bb = false)
+    public void delout(bool sure = false)
     {
-        if (bb)
+        if (sure)
         {
             cpdata.delsetting(delid);
             if (delid == 0)
@@ -470,9 +470,9 @@ public class s1_savescript : MonoBehaviour
     {
     }
 
-    public void initstr(string[] sss)
+    public void initstr(string[] slot)
     {
-        if (sss[0] == "0")
+        if (slot[0] == "0")
         {
             jl.SetActive(false);
             ngm.SetActive(true);
@@ -485,12 +485,12 @@ public class s1_savescript : MonoBehaviour
             del.SetActive(true);
             // Field 1's first digit picks a sprite, offset by three per language: digit 2 in
             // language 1 gives index 5.
-            int xz = sss[1].ToCharArray()[0] - 48 + playdata.lg*3;
+            int xz = slot[1][0] - 48 + playdata.lg*3;
             if (xz < sps.Length)
             {
                 sssr.sprite = sps[xz];
             }
-            jdtxt.text = sss[2];
+            jdtxt.text = slot[2];
         }
     }
 }

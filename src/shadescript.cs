@@ -17,7 +17,7 @@ public class shadescript : MonoBehaviour {
 	public bool ismid(){
 		return emys.ismid;
 	}
-	public void berich(float rrr){
-		emys.berich(rrr);
+	public void berich(float rate){
+		emys.berich(rate);
 	}
 }

@@ -13,9 +13,9 @@ public class skillscript : MonoBehaviour {
 		}
 	}
 	
-	public void changecostt(int[] aaa){
+	public void changecostt(int[] costs){
 		for(int i=0;i<costt.Length;i++){
-			costt[i].text=aaa[i].ToString();
+			costt[i].text=costs[i].ToString();
 		}
 	}
 }

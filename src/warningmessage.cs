@@ -45,16 +45,16 @@ public class warningmessage : MonoBehaviour
             warnanim.SetTrigger("startin");
         }
     }
-    public void showwarn(string sss)
+    public void showwarn(string msg)
     {
         if (playdata.lg == 1)
         {
-            etxt.text = sss;
+            etxt.text = msg;
             txt.text = string.Empty;
         }
         else
         {
-            txt.text = sss;
+            txt.text = msg;
             etxt.text = string.Empty;
         }
         if (!isout)
